@@ -82,12 +82,12 @@ public class Data : MonoSingleton<Data> {
     }
 
     /// <summary>
-    /// Ico is always unlocked; any other type needs its stored string to be exactly "True", so a
-    /// missing key counts as locked.
+    /// Champoin, the first character, is always unlocked; any other type needs its stored string to
+    /// be exactly "True", so a missing key counts as locked.
     /// </summary>
     public bool CharacterCheck(CharType CharTypes)
     {
-        if (CharTypes == CharType.Ico)
+        if (CharTypes == CharType.Champoin)
         {
             return true;
         }
