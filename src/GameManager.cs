@@ -325,6 +325,7 @@ public class GameManager : MonoBehaviour {
         }
         if (Gdata.GameStartCount % 5 == 0) {
             if (Advertisement.isReady()) {
+                Advertisement.Show();
             }
         }
     }
