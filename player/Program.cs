@@ -27,7 +27,7 @@ public static class Program
         {
             case null:
                 return;
-            case "press" when words.Length > 1 && typeof(UIManager).GetMethod(words[1]) is MethodInfo handler:
+            case "press" when words.Length > 1 && Handler(words[1]) is MethodInfo handler:
                 handler.Invoke(ui, handler.GetParameters().Length == 1 ? new object[] { words.Length > 2 && words[2] == "true" } : null);
                 break;
             case "toggle":
@@ -54,6 +54,13 @@ public static class Program
                 return;
         }
         Engine.Frame();
+    }
+
+    /// <summary>A public handler of UIManager's own that takes nothing or one bool.</summary>
+    static MethodInfo Handler(string name)
+    {
+        var handler = typeof(UIManager).GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+        return handler != null && handler.GetParameters().All(p => p.ParameterType == typeof(bool)) && handler.GetParameters().Length < 2 ? handler : null;
     }
 
     static bool Number(string word, out float value) => float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);

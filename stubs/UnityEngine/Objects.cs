@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -37,14 +38,7 @@ namespace UnityEngine
             return null;
         }
 
-        public static List<T> FindObjectsOfType<T>() where T : Object
-        {
-            var found = new List<T>();
-            foreach (var go in Engine.objects)
-                foreach (var c in go.components)
-                    if (c is T t) found.Add(t);
-            return found;
-        }
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.objects.SelectMany(go => go.components.OfType<T>()).ToArray();
 
         internal object Copy() => MemberwiseClone();
     }
