@@ -125,7 +125,10 @@ namespace UnityEngine
         {
             if (!go.live) return;
             if (!active)
-                routines.RemoveAll(r => Below(r.owner.gameObject, go) && (r.stopped = true));
+            {
+                foreach (var r in routines)
+                    if (Below(r.owner.gameObject, go)) r.stopped = true;
+            }
             else if (awake && go.activeInHierarchy)
                 foreach (var o in objects.ToArray().Where(o => o.activeInHierarchy && Below(o, go)))
                     foreach (var c in o.components.ToArray()) Wake(c);
