@@ -60,7 +60,8 @@ public static class Program
     static MethodInfo Handler(string name)
     {
         var handler = typeof(UIManager).GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-        return handler != null && handler.GetParameters().All(p => p.ParameterType == typeof(bool)) && handler.GetParameters().Length < 2 ? handler : null;
+        var parameters = handler?.GetParameters();
+        return handler != null && parameters.Length < 2 && parameters.All(p => p.ParameterType == typeof(bool)) ? handler : null;
     }
 
     static bool Number(string word, out float value) => float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);

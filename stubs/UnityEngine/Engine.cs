@@ -76,10 +76,10 @@ namespace UnityEngine
             time += Time.deltaTime;
             for (; fixedTime + FixedStep <= time + 1e-6; fixedTime += FixedStep)
             {
-                foreach (var b in Live<MonoBehaviour>()) Send(b, "FixedUpdate");
+                foreach (var b in Live<MonoBehaviour>()) Tick(b, "FixedUpdate");
                 Step();
             }
-            foreach (var b in Live<MonoBehaviour>()) Send(b, "Update");
+            foreach (var b in Live<MonoBehaviour>()) Tick(b, "Update");
             foreach (var r in routines.ToArray())
                 if (!r.stopped && frame > r.frame && time + 1e-6 >= r.wake) Advance(r);
             routines.RemoveAll(r => r.stopped);
@@ -98,20 +98,23 @@ namespace UnityEngine
             return m;
         }
 
-        /// <summary>Calls a message method found by name; Start comes before a behaviour's first FixedUpdate or Update.</summary>
+        /// <summary>Calls a message method found by name, on a live object.</summary>
         static void Send(MonoBehaviour b, string message, object arg = null)
         {
             if (b.destroyed || !b.gameObject.activeInHierarchy) return;
-            if (message.EndsWith("Update"))
-            {
-                if (!b.enabled) return;
-                if (!b.started)
-                {
-                    b.started = true;
-                    Method(b.GetType(), "Start")?.Invoke(b, null);
-                }
-            }
             Method(b.GetType(), message)?.Invoke(b, arg == null ? null : new[] { arg });
+        }
+
+        /// <summary>FixedUpdate or Update, for enabled behaviours; Start comes before the first of them.</summary>
+        static void Tick(MonoBehaviour b, string message)
+        {
+            if (!b.enabled) return;
+            if (!b.started)
+            {
+                b.started = true;
+                Send(b, "Start");
+            }
+            Send(b, message);
         }
 
         internal static void Wake(Component c)

@@ -55,24 +55,40 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) => keys.Contains(key);
     }
 
-    /// <summary>Kept in a file, one "key TAB value" a line, so that a save outlives a restart; PLAYERPREFS_FILE may point it elsewhere.</summary>
+    /// <summary>
+    /// Kept in a file, one "key TAB value" a line, so that a save outlives a restart; PLAYERPREFS_FILE
+    /// may point it elsewhere. The file is read once a path and written on each Set.
+    /// </summary>
     public static class PlayerPrefs
     {
+        static string loadedPath;
+        static Dictionary<string, string> values;
+
         static string FilePath => Environment.GetEnvironmentVariable("PLAYERPREFS_FILE")
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "playerprefs.txt");
 
-        static Dictionary<string, string> Load() => File.Exists(FilePath)
-            ? File.ReadLines(FilePath).Select(l => l.Split('\t', 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1])
-            : new Dictionary<string, string>();
+        static Dictionary<string, string> Values
+        {
+            get
+            {
+                if (loadedPath != FilePath)
+                {
+                    loadedPath = FilePath;
+                    values = File.Exists(loadedPath)
+                        ? File.ReadLines(loadedPath).Select(l => l.Split('\t', 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1])
+                        : new Dictionary<string, string>();
+                }
+                return values;
+            }
+        }
 
-        public static string GetString(string key, string defaultValue = "") => Load().TryGetValue(key, out var v) ? v : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) ? v : defaultValue;
 
         public static void SetString(string key, string value)
         {
-            var all = Load();
-            all[key] = value;
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(FilePath)));
-            File.WriteAllLines(FilePath, all.Select(p => p.Key + "\t" + p.Value));
+            Values[key] = value;
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(loadedPath)));
+            File.WriteAllLines(loadedPath, values.Select(p => p.Key + "\t" + p.Value));
         }
     }
 }
