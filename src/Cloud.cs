@@ -63,6 +63,8 @@ public class Cloud : MonoBehaviour
     }
 
     public void Restart() {
+        // Ends the running chain, so only the one started below places the cloud again.
+        StopAllCoroutines();
         Anim.Play("Idle");
         // Parks the cloud off-screen until its next restart coroutine places it again.
         transform.localPosition = new Vector2(50f, 50f);

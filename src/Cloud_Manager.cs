@@ -45,8 +45,7 @@ public class Cloud_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Calls Cloud.Restart, which starts a new coroutine chain without stopping the one already
-    /// running.
+    /// Calls Cloud.Restart, which stops the coroutine chain already running and starts a new one.
     /// </summary>
     public void Restart()
     {

@@ -18,11 +18,13 @@ public class Punch : MonoBehaviour
                 // Hits decides the outcome from the character's velocity: true scores a kill,
                 // false reverses the character.
                 if (col.GetComponent<UFO>().Hits(CharCs.Rigi.velocity)) {
-                    AudioSource.PlayClipAtPoint(SoundPunch, Vector2.zero, 0.7f);
+                    if (GameConst.Audio)
+                        AudioSource.PlayClipAtPoint(SoundPunch, Vector2.zero, 0.7f);
                     CharCs.Kill(Type);
                 }
                 else {
-                    AudioSource.PlayClipAtPoint(SoundPunch, Vector2.zero, 0.7f);
+                    if (GameConst.Audio)
+                        AudioSource.PlayClipAtPoint(SoundPunch, Vector2.zero, 0.7f);
                     CharCs.NoKill(Type);
                 }
             }

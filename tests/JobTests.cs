@@ -166,6 +166,20 @@ public class JobTests
         Assert.False(ResourceManager.instance.FloorsAndTouchArea.activeSelf);
         Assert.Equal("1", UI.Score.text);
         Assert.Equal("Fly", Hero.GetComponent<Animator>().state);
+        // Home from the character select parks the clouds, and only one pass a cloud places them again.
+        Engine.Run(20);
+        UI.SelectCharaterUI();
+        UI.GoHome();
+        var clouds = UnityEngine.Object.FindObjectsOfType<Cloud>();
+        var placed = new int[clouds.Length];
+        for (float time = 0; time < 5; time += Time.deltaTime)
+        {
+            var before = clouds.Select(c => c.transform.localPosition).ToArray();
+            Engine.Frame();
+            for (int i = 0; i < clouds.Length; i++)
+                if (!clouds[i].transform.localPosition.Equals(before[i])) placed[i] += time < 0.5f ? 2 : 1;
+        }
+        Assert.All(placed, count => Assert.True(count <= 1));
     }
 
     [Fact]
@@ -244,6 +258,7 @@ public class JobTests
         Assert.False(UI.UISoundOnOff.isOn);
         Assert.False(GameConst.Audio);
         StartRun();
+        Assert.DoesNotContain("SoundPunch", Output(PunchSaucer));
         Touch(240, 630);
         Assert.DoesNotContain("SoundBounce", Output(() => Engine.Run(2)));
     }
