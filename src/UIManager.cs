@@ -369,14 +369,16 @@ public class UIManager : MonoBehaviour
             {
                 // AdsType, set in GameOver, picks the reward: 0 continues the run, 1 grants 100
                 // gold. Only a finished ad earns it.
-                if (result == ShowResult.Finished && AdsType == 0)
+                if (result != ShowResult.Finished)
+                    return;
+                if (AdsType == 0)
                 {
                     GameOverBtn.SetActive(false);
                     GameOverContinueCountDownText.gameObject.SetActive(true);
                     GameOverContinueCountDownText.text = "3";
                     ResourceManager.instance.GameManagers.Continue();
                 }
-                else if (result == ShowResult.Finished && AdsType == 1)
+                else if (AdsType == 1)
                 {
                     ResourceManager.instance.GameManagers.ComputeTheGold(100);
                 }

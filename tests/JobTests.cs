@@ -177,7 +177,11 @@ public class JobTests
             var before = clouds.Select(c => c.transform.localPosition).ToArray();
             Engine.Frame();
             for (int i = 0; i < clouds.Length; i++)
-                if (!clouds[i].transform.localPosition.Equals(before[i])) placed[i] += time < 0.5f ? 2 : 1;
+                if (!clouds[i].transform.localPosition.Equals(before[i]))
+                {
+                    Assert.True(time >= 0.5f);
+                    placed[i]++;
+                }
         }
         Assert.All(placed, count => Assert.True(count <= 1));
     }
