@@ -290,11 +290,11 @@ public class GameManager : MonoBehaviour {
             if (Gdata.UFOTime <= 0) {
                 // The first free saucer in the pool appears, then the next spawn waits 1 to 1.5
                 // seconds; if all are showing, it tries again next frame.
-                if (Gdata.DisplayUFO < 50) {
+                if (Gdata.DisplayUFO < GameConst.MaxDisplayUFO) {
                     for (int a = 0; a < MaxUFO; a++) {
                         if (!UFOs[a].IsDisplay) {
                             UFOs[a].ShowUFO(CharPos.position);
-                            Gdata.UFOTime = Random.Range(1f, 1.5f);
+                            Gdata.UFOTime = Random.Range(GameConst.DisplayUFOTimeMin, GameConst.DisplayUFOTimeMax);
                             break;
                         }
                     }
