@@ -38,7 +38,7 @@ public class Combo : MonoBehaviour
             else if (Num < 100)
             {
                 // Tens digit, e.g. 47 * 0.1 = 4.7, truncated to 4; the ones digit is 47 - 40 = 7.
-                TemInt = (int)((float)Num * 0.1f);
+                TemInt = (int)(Num * 0.1f);
                 Number0.sprite = ResourceManager.instance.Numbers[TemInt];
                 Number1.sprite = ResourceManager.instance.Numbers[Num - (TemInt * 10)];
                 Number0.transform.localPosition = new Vector2(-0.023f, 0.02f);

@@ -52,7 +52,7 @@ public class GameManager : MonoBehaviour {
         EncryptedPlayerPrefs.keys[3] = "KEY_PLACEHOLDER_3";
         EncryptedPlayerPrefs.keys[4] = "KEY_PLACEHOLDER_4";
 
-        if (UnityEngine.Advertisements.Advertisement.isSupported) {
+        if (Advertisement.isSupported) {
             Advertisement.allowPrecache = true;
             Advertisement.Initialize("ADS_GAME_ID_PLACEHOLDER", false);
             Gdata.IsAds = true;
@@ -69,7 +69,7 @@ public class GameManager : MonoBehaviour {
         }
 
         // Counts the CharType members for use in character selection.
-        GameConst.CharacterCount = (int)System.Enum.GetValues(typeof(CharType)).Length;
+        GameConst.CharacterCount = System.Enum.GetValues(typeof(CharType)).Length;
 
         CircleObj = new Transform[CircleNum];
         CircleAnim = new Animator[CircleNum];
@@ -263,7 +263,7 @@ public class GameManager : MonoBehaviour {
                         HitObj = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Touchs.position), Touchs.position);
                         // Only a touch on a tagged edge floor places a pad; the tag picks the
                         // wall: 0 top, 1 right, 2 bottom, 3 left.
-                        if (!!HitObj.collider) {
+                        if (HitObj.collider) {
                             if (HitObj.transform.CompareTag("Floor_Top")) {
                                 MakeCircle(TouchPos, 0);
                             }
