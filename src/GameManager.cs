@@ -311,8 +311,7 @@ public class GameManager : MonoBehaviour {
         Gdata.State = GameState.Stop;
         CharCs.Stop();
         if (GameConst.Audio) {
-            // TouchTime (0.3) serves here as the volume of the fail sound.
-            AudioSource.PlayClipAtPoint(SoundFail, Vector2.zero, TouchTime);
+            AudioSource.PlayClipAtPoint(SoundFail, Vector2.zero, 0.3f);
         }
 
         MonoSingleton<ResourceManager>.instance.UIManagers.TopSocreUI(MonoSingleton<Data>.instance.TopScore);
