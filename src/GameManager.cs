@@ -198,7 +198,7 @@ public class GameManager : MonoBehaviour {
         // State must turn to Play before CharCs.ReStart, so Propel starts in play mode.
         Gdata.State = GameState.Play;
         MonoSingleton<ResourceManager>.instance.UIManagers.ScoreUI(0);
-        MonoSingleton<ResourceManager>.instance.UIManagers.TopSocreUI(0);
+        MonoSingleton<ResourceManager>.instance.UIManagers.TopScoreUI(0);
         CharCs.ReStart();
 
     }
@@ -212,7 +212,7 @@ public class GameManager : MonoBehaviour {
         Gdata.Force = 0.55f;
 
         MonoSingleton<ResourceManager>.instance.UIManagers.ScoreUI(Gdata.Count);
-        MonoSingleton<ResourceManager>.instance.UIManagers.TopSocreUI(0);
+        MonoSingleton<ResourceManager>.instance.UIManagers.TopScoreUI(0);
         StartCoroutine("ContinueCountDown");
     }
 
@@ -314,7 +314,7 @@ public class GameManager : MonoBehaviour {
             AudioSource.PlayClipAtPoint(SoundFail, Vector2.zero, 0.3f);
         }
 
-        MonoSingleton<ResourceManager>.instance.UIManagers.TopSocreUI(MonoSingleton<Data>.instance.TopScore);
+        MonoSingleton<ResourceManager>.instance.UIManagers.TopScoreUI(MonoSingleton<Data>.instance.TopScore);
         MonoSingleton<ResourceManager>.instance.UIManagers.GameOver();
 
         // The top score on screen is set before this update, so a new record shows the previous

@@ -60,7 +60,7 @@ public class UIManager : MonoBehaviour
 
         // On the main screen the Score field shows the best score and the TOP label stays empty.
         ScoreUI(Data.instance.TopScore);
-        TopSocreUI(0);
+        TopScoreUI(0);
         GoldUI();
 
         // IsAudio is stored inverted: 1 means sound off, 0 means sound on.
@@ -124,7 +124,7 @@ public class UIManager : MonoBehaviour
 
     public void ScoreUI(int S)
     {
-        // Zero or negative scores show "0"; TopSocreUI hides its label for those values instead.
+        // Zero or negative scores show "0"; TopScoreUI hides its label for those values instead.
         if(S <= 0)
         {
             Score.text = "0";
@@ -135,7 +135,7 @@ public class UIManager : MonoBehaviour
         }
     }
 
-    public void TopSocreUI (int S)
+    public void TopScoreUI (int S)
     {
         if(S <= 0)
         {
@@ -159,7 +159,7 @@ public class UIManager : MonoBehaviour
         UICharacterSelect.SetActive(false);
 
         ScoreUI(0);
-        TopSocreUI(0);
+        TopScoreUI(0);
     }
 
     public void StartGame()
@@ -222,7 +222,7 @@ public class UIManager : MonoBehaviour
         UI_GameOver.SetActive(false);
 
         ScoreUI(Data.instance.TopScore);
-        TopSocreUI(0);
+        TopScoreUI(0);
     }
 
     public void SelectCharaterUI()
@@ -412,7 +412,7 @@ public class UIManager : MonoBehaviour
         UI_GameOver.SetActive(false);
 
         ScoreUI(Data.instance.TopScore);
-        TopSocreUI(0);
+        TopScoreUI(0);
     }    
 
 }
