@@ -7,12 +7,12 @@ public static class GameConst {
     public const float FitLineY = 0.68f;
 
     //튕길때 서클 위치
-    public const float FlootLinePosX = 0.68f - 0.16f;
+    public const float FloorLinePosX = 0.68f - 0.16f;
 
     /// <summary>
     /// Pads on the top and bottom sit at y = ±0.72, just inside the 0.73 game-over line.
     /// </summary>
-    public const float FlootLinePosY = 0.72f;
+    public const float FloorLinePosY = 0.72f;
     public const int MaxDisplayUFO = 50;
     //UFO랜덤 시간
     public const float DisplayUFOTimeMin = 1f;

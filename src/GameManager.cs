@@ -354,7 +354,7 @@ public class GameManager : MonoBehaviour {
                 else if (TemVal < -GameConst.FitLineX) {
                     TemVal = -GameConst.FitLineX;
                 }
-                TemVec3 = new Vector3(TemVal, GameConst.FlootLinePosY, 1);
+                TemVec3 = new Vector3(TemVal, GameConst.FloorLinePosY, 1);
                 TemQua = Quaternion.Euler(new Vector3(0, 0, -180));
                 break;
             case 1:
@@ -365,7 +365,7 @@ public class GameManager : MonoBehaviour {
                 else if (TemVal < -GameConst.FitLineY) {
                     TemVal = -GameConst.FitLineY;
                 }
-                TemVec3 = new Vector3(GameConst.FlootLinePosX, TemVal, 1);
+                TemVec3 = new Vector3(GameConst.FloorLinePosX, TemVal, 1);
                 TemQua = Quaternion.Euler(new Vector3(0, 0, 90));
                 break;
             case 2:
@@ -376,7 +376,7 @@ public class GameManager : MonoBehaviour {
                 else if (TemVal < -GameConst.FitLineX) {
                     TemVal = -GameConst.FitLineX;
                 }
-                TemVec3 = new Vector3(TemVal, -GameConst.FlootLinePosY, 1);
+                TemVec3 = new Vector3(TemVal, -GameConst.FloorLinePosY, 1);
                 TemQua = Quaternion.Euler(new Vector3(0, 0, 0));
                 break;
             case 3:
@@ -387,7 +387,7 @@ public class GameManager : MonoBehaviour {
                 else if (TemVal < -GameConst.FitLineY) {
                     TemVal = -GameConst.FitLineY;
                 }
-                TemVec3 = new Vector3(-GameConst.FlootLinePosX, TemVal, 1);
+                TemVec3 = new Vector3(-GameConst.FloorLinePosX, TemVal, 1);
                 TemQua = Quaternion.Euler(new Vector3(0, 0, -90));
                 break;
         }
