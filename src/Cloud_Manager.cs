@@ -6,9 +6,9 @@ public class Cloud_Manager : MonoBehaviour
 
     Cloud[] Clouds;
 
-    int MakeCoundType_0 = 4;
-    int MakeCoundType_1 = 7;
-    int MakeCoundType_2 = 12;
+    int MakeCountType_0 = 4;
+    int MakeCountType_1 = 7;
+    int MakeCountType_2 = 12;
 
     void Start()
     {
@@ -16,9 +16,9 @@ public class Cloud_Manager : MonoBehaviour
 
         // The array holds every cloud of every type, 4 + 7 + 12 = 23, filled in type order by the
         // shared index.
-        Clouds = new Cloud[MakeCoundType_0 + MakeCoundType_1 + MakeCoundType_2];
+        Clouds = new Cloud[MakeCountType_0 + MakeCountType_1 + MakeCountType_2];
 
-        for (int a = 0; a < MakeCoundType_0; a++)
+        for (int a = 0; a < MakeCountType_0; a++)
         {
             Clouds[TemInx] = Instantiate(PF_Cloud).GetComponent<Cloud>();
             Clouds[TemInx].Make(0);
@@ -26,7 +26,7 @@ public class Cloud_Manager : MonoBehaviour
             TemInx++;
         }
 
-        for (int a = 0; a < MakeCoundType_1; a++)
+        for (int a = 0; a < MakeCountType_1; a++)
         {
             Clouds[TemInx] = Instantiate(PF_Cloud).GetComponent<Cloud>();
             Clouds[TemInx].Make(1);
@@ -34,7 +34,7 @@ public class Cloud_Manager : MonoBehaviour
             TemInx++;
         }
 
-        for (int a = 0; a < MakeCoundType_2; a++)
+        for (int a = 0; a < MakeCountType_2; a++)
         {
             Clouds[TemInx] = Instantiate(PF_Cloud).GetComponent<Cloud>();
             Clouds[TemInx].Make(2);
@@ -49,7 +49,7 @@ public class Cloud_Manager : MonoBehaviour
     /// </summary>
     public void Restart()
     {
-        for (int a =0;a!= MakeCoundType_0 + MakeCoundType_1 + MakeCoundType_2; a++)
+        for (int a =0;a!= MakeCountType_0 + MakeCountType_1 + MakeCountType_2; a++)
         {
             Clouds[a].Restart();
         }
