@@ -29,9 +29,9 @@ public class ResourceManager : MonoSingleton<ResourceManager>
         }
     }
 
-    public void Propel (Vector2 Pos, Vector2 Rigis)
+    public void Propel (Vector2 Pos, Vector2 Velocity)
     {
-        Particles[NowParticle].StartParticle(Pos, Rigis);
+        Particles[NowParticle].StartParticle(Pos, Velocity);
         // Wraps 99 back to 0.
         NowParticle = NowParticle + 1 >= MaxParticle ? 0 : NowParticle + 1;
     }
