@@ -59,19 +59,19 @@ public class Cloud : MonoBehaviour
 
         // The first appearance is staggered across 0.5 to 12 seconds, so clouds do not all start
         // together.
-        StartCoroutine(ReStart(0.5f,12f));
+        StartCoroutine(Respawn(0.5f,12f));
     }
 
     public void Restart() {
         // Ends the running chain, so only the one started below places the cloud again.
         StopAllCoroutines();
         Anim.Play("Idle");
-        // Parks the cloud off-screen until its next restart coroutine places it again.
+        // Parks the cloud off-screen until its next Respawn places it again.
         transform.localPosition = new Vector2(50f, 50f);
-        StartCoroutine(ReStart(0.5f, 12f));
+        StartCoroutine(Respawn(0.5f, 12f));
     }
 
-    IEnumerator ReStart(float St,float Et)
+    IEnumerator Respawn(float St,float Et)
     {
         yield return new WaitForSeconds(Random.Range(St, Et));
         // Picks from indices 0 to 4 only, since the int Range excludes its upper bound, so Clouds
@@ -80,7 +80,7 @@ public class Cloud : MonoBehaviour
         transform.localPosition = new Vector2(Random.Range(RandPosXMin, RandPosXMax), PosY);
         Anim.Play(AnimName, -1, 0);
         // Each pass schedules the next, so one chain keeps running for the cloud's lifetime.
-        StartCoroutine(ReStart(RandTimeMin, RandTimeMax));
+        StartCoroutine(Respawn(RandTimeMin, RandTimeMax));
     }
 
 }
