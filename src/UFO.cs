@@ -83,7 +83,7 @@ public class UFO : MonoBehaviour
 
     Vector2 ReturnPos ()
     {
-        return new Vector2 (Random.Range (-0.27999997f, 0.27999997f), Random.Range (-0.48000002f, 0.48000002f));
+        return new Vector2 (Random.Range (-(GameConst.FitLineX - 0.2f), GameConst.FitLineX - 0.2f), Random.Range (-(GameConst.FitLineY - 0.2f), GameConst.FitLineY - 0.2f));
     }
 
     public bool Hits( Vector2 Velocity)
