@@ -48,7 +48,7 @@ public class Coin : MonoBehaviour {
 
     IEnumerator TouchOk() {
         yield return new WaitForSeconds(0.5f);
-        // Coins that landed past the playfield bounds (FitLineX, FitLineY) are hidden and go back to the
+        // Coins that landed past the playfield bounds (0.48, 0.68) are hidden and go back to the
         // pool.
         if (Mathf.Abs(transform.position.y) >= GameConst.FitLineY || Mathf.Abs(transform.position.x) >= GameConst.FitLineX) {
             transform.position = GameConst.HidePos;
