@@ -30,7 +30,6 @@ public class GameManager : MonoBehaviour {
     Animator[] CircleAnim;
     int NowCircleInx = 0;
     RaycastHit2D HitObj;
-    const float TouchTime = 0.3f;
 
     float CheckTouchTime;
 
